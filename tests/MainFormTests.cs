@@ -1,0 +1,264 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using Xunit;
+
+namespace GeoImgLoader.Tests
+{
+	// Drives MainForm as Program starts it: its buttons are clicked, and its private controls read by
+	// reflection. Images come from an HttpListener on localhost.
+	public class MainFormTests : IDisposable
+	{
+		private const string RegistryKeyName = @"Software\Dalveren\GeoImgLoader";
+		private readonly string folder;
+		private readonly string outFolder;
+		private readonly string baseUrl;
+		private readonly HttpListener server;
+		private readonly ManualResetEvent gate = new ManualResetEvent(true);
+		private int requests;
+		private MainForm form;
+
+		public MainFormTests()
+		{
+			this.folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+			this.outFolder = Path.Combine(this.folder, "out");
+			Directory.CreateDirectory(this.outFolder);
+			TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+			free.Start();
+			this.baseUrl = "http://localhost:" + ((IPEndPoint)free.LocalEndpoint).Port + "/";
+			free.Stop();
+			this.server = new HttpListener();
+			this.server.Prefixes.Add(this.baseUrl);
+			this.server.Start();
+			new Thread(this.Serve) { IsBackground = true }.Start();
+		}
+
+		public void Dispose()
+		{
+			this.gate.Set();
+			if (this.form != null)
+			{
+				this.form.Dispose();
+			}
+			this.server.Close();
+			Directory.Delete(this.folder, true);
+		}
+
+		// /img.png is an image, /empty.png answers 204, anything else 404. The gate holds every answer.
+		private void Serve()
+		{
+			while (true)
+			{
+				HttpListenerContext context;
+				try
+				{
+					context = this.server.GetContext();
+				}
+				catch
+				{
+					return;
+				}
+				Interlocked.Increment(ref this.requests);
+				this.gate.WaitOne();
+				string path = context.Request.Url.AbsolutePath;
+				context.Response.StatusCode = path == "/img.png" ? 200 : path == "/empty.png" ? 204 : 404;
+				if (context.Response.StatusCode == 200)
+				{
+					context.Response.OutputStream.Write(new byte[] { 137, 80, 78, 71 }, 0, 4);
+				}
+				context.Response.Close();
+			}
+		}
+
+		private T Get<T>(string name)
+		{
+			return (T)typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(this.form);
+		}
+
+		private void Open()
+		{
+			this.form = new MainForm();
+			this.form.Show();
+			Application.DoEvents();
+		}
+
+		private static void PumpUntil(Func<bool> done)
+		{
+			DateTime end = DateTime.Now.AddSeconds(30);
+			while (!done())
+			{
+				Assert.True(DateTime.Now < end, "timed out");
+				Application.DoEvents();
+				Thread.Sleep(10);
+			}
+		}
+
+		private static Form OtherForm(Form known)
+		{
+			return Application.OpenForms.Cast<Form>().ToArray().FirstOrDefault(f => f != known);
+		}
+
+		private string WriteGpx(params string[] links)
+		{
+			string gpxFile = Path.Combine(this.folder, "caches.gpx");
+			File.WriteAllText(gpxFile, "<gpx>" + string.Concat(links.Select(l => "<desc>&lt;img src=\"" + l + "\"&gt;</desc>")) + "</gpx>");
+			return gpxFile;
+		}
+
+		// Selects both paths, clicks GO and, where the run finishes, closes its "Ready!" box.
+		private void Go(string gpxFile, bool finishes)
+		{
+			this.Get<Label>("textGpxFile").Text = gpxFile;
+			this.Get<Label>("textOutputFolder").Text = this.outFolder;
+			Button buttonGo = this.Get<Button>("buttonGo");
+			buttonGo.Enabled = true;
+			buttonGo.PerformClick();
+			if (finishes)
+			{
+				Form ready = null;
+				PumpUntil(() => (ready = OtherForm(this.form)) != null);
+				ready.Invoke((MethodInvoker)ready.Close);
+			}
+			PumpUntil(() => buttonGo.Enabled);
+		}
+
+		[Fact]
+		public void Start_FillsPathsFromRegistryAndClosingSavesThem()
+		{
+			string gpxFile = this.WriteGpx();
+			using (RegistryKey key = Registry.CurrentUser.CreateSubKey(RegistryKeyName))
+			{
+				key.SetValue("GpxFileName", gpxFile);
+				key.SetValue("OutputFolder", this.outFolder);
+			}
+			this.Open();
+			Assert.NotNull(this.form.Icon);
+			Assert.Equal(gpxFile, this.Get<Label>("textGpxFile").Text);
+			Assert.Equal(this.outFolder, this.Get<Label>("textOutputFolder").Text);
+			Assert.True(this.Get<Button>("buttonGo").Enabled);
+
+			this.Get<Label>("textOutputFolder").Text = this.folder;
+			this.form.Close();
+			using (RegistryKey key = Registry.CurrentUser.OpenSubKey(RegistryKeyName))
+			{
+				Assert.Equal(this.folder, key.GetValue("OutputFolder"));
+			}
+		}
+
+		[Fact]
+		public void SelectButtons_EnableGoOnlyWhenBothPathsExist()
+		{
+			this.Open();
+			Label textGpxFile = this.Get<Label>("textGpxFile");
+			this.Get<Label>("textOutputFolder").Text = this.outFolder;
+			System.Windows.Forms.Timer cancelDialog = new System.Windows.Forms.Timer();
+			cancelDialog.Interval = 500;
+			cancelDialog.Tick += delegate
+			{
+				Form dialog = OtherForm(this.form);
+				if (dialog != null)
+				{
+					dialog.Close();
+				}
+			};
+			cancelDialog.Start();
+
+			textGpxFile.Text = this.WriteGpx();
+			this.Get<Button>("buttonSelectGpxFile").PerformClick();
+			Assert.True(this.Get<Button>("buttonGo").Enabled);
+
+			textGpxFile.Text = Path.Combine(this.folder, "missing.gpx");
+			this.Get<Button>("buttonSelectOutputFolder").PerformClick();
+			Assert.False(this.Get<Button>("buttonGo").Enabled);
+			cancelDialog.Stop();
+		}
+
+		[Fact]
+		public void Go_DownloadsCountsAndWritesPatchedFile()
+		{
+			string existing = this.baseUrl + "old.png";
+			File.WriteAllText(Path.Combine(this.outFolder, existing.Replace("http://", "").Replace(":", "_").Replace("/", "_")), "old");
+			this.Open();
+			this.Go(this.WriteGpx(this.baseUrl + "img.png", this.baseUrl + "gone.png", "File:///local.png", existing), true);
+
+			Assert.Equal("1", this.Get<TextBox>("textNew").Text);
+			Assert.Equal("1", this.Get<TextBox>("textExisting").Text);
+			Assert.Equal("1", this.Get<TextBox>("textErrors").Text);
+			Assert.Contains(this.baseUrl + "gone.png", this.Get<TextBox>("textErrorList").Text);
+			string local = this.outFolder + @"\" + this.baseUrl.Replace("http://", "").Replace(":", "_").Replace("/", "_");
+			Assert.Equal(4, File.ReadAllBytes(local + "img.png").Length);
+			string patched = File.ReadAllText(Path.Combine(this.folder, "caches_patched.gpx"));
+			Assert.Contains("\"File:///" + local + "img.png\"", patched);
+			Assert.Contains("\"File:///" + local + "old.png\"", patched);
+			Assert.Contains("\"File:///local.png\"", patched);
+			Assert.DoesNotContain("http:", patched);
+		}
+
+		[Fact]
+		public void Cancel_StopsAfterCurrentImageWithoutPatchedFile()
+		{
+			this.Open();
+			this.gate.Reset();
+			Button buttonGo = this.Get<Button>("buttonGo");
+			this.Get<Label>("textGpxFile").Text = this.WriteGpx(this.baseUrl + "img.png", this.baseUrl + "img.png?2");
+			this.Get<Label>("textOutputFolder").Text = this.outFolder;
+			buttonGo.Enabled = true;
+			buttonGo.PerformClick();
+			PumpUntil(() => this.requests == 1);
+			this.Get<Button>("buttonCancel").PerformClick();
+			this.gate.Set();
+			PumpUntil(() => buttonGo.Enabled);
+
+			Assert.Equal(1, this.requests);
+			Assert.Equal("1", this.Get<TextBox>("textNew").Text);
+			Assert.False(File.Exists(Path.Combine(this.folder, "caches_patched.gpx")));
+			Assert.False(this.Get<Button>("buttonCancel").Enabled);
+		}
+
+		[Fact]
+		public void Exit_ClosesFormAndSavesPaths()
+		{
+			this.Open();
+			this.Get<Label>("textGpxFile").Text = "exit.gpx";
+			this.Get<Button>("buttonExit").PerformClick();
+			PumpUntil(() => !this.form.Visible);
+			using (RegistryKey key = Registry.CurrentUser.OpenSubKey(RegistryKeyName))
+			{
+				Assert.Equal("exit.gpx", key.GetValue("GpxFileName"));
+			}
+		}
+
+		[Fact]
+		public void Help_OpensWindowThatItsButtonCloses()
+		{
+			this.Open();
+			this.Get<Button>("buttonAbout").PerformClick();
+			Form help = OtherForm(this.form);
+			Assert.IsType<Help>(help);
+			TextBox text = help.Controls.OfType<TextBox>().Single();
+			Assert.Contains("_patched.gpx", text.Text);
+			help.Controls.OfType<Button>().Single().PerformClick();
+			Assert.Null(OtherForm(this.form));
+		}
+
+		[Fact]
+		public void Go_NamesFilesByTheLinkRules()
+		{
+			string longName = new string('a', 300) + ".png";
+			this.Open();
+			this.Go(this.WriteGpx(this.baseUrl + "a?b&c|d;e<f>g\\h%i.png", this.baseUrl + longName), true);
+
+			string patched = File.ReadAllText(Path.Combine(this.folder, "caches_patched.gpx"));
+			string local = this.baseUrl.Replace("http://localhost:", "localhost_").Replace("/", "_");
+			Assert.Contains("\"File:///" + this.outFolder + @"\" + local + "a_b_c_d_e_f_g_h_i.png\"", patched);
+			string cut = (local + longName).Substring((local + longName).Length - (256 - this.outFolder.Length));
+			Assert.Contains("\"File:///" + this.outFolder + @"\" + cut + "\"", patched);
+		}
+	}
+}
