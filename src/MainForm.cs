@@ -172,7 +172,7 @@ namespace GeoImgLoader
 							shortFileName=shortFileName.Replace(@"\","_");
 							shortFileName=shortFileName.Replace("/","_");
 							shortFileName=shortFileName.Replace("%","_");
-							string destName=textOutputFolder.Text+@"\"+shortFileName;
+							string destName=outFolder+@"\"+shortFileName;
 
 						    // Paths longer than 256 cause problems. Truncate name since it
 							// is displayed afterwards with an "url:///" prefix anyway
@@ -181,9 +181,9 @@ namespace GeoImgLoader
 								// Only the tail of the name is kept, so the file extension
 								// survives. With a 40-character folder, the last 216 characters
 								// are kept, giving a path of 40+1+216=257.
-								int maxfilenamelen=256-textOutputFolder.Text.Length;
+								int maxfilenamelen=256-outFolder.Length;
 						        shortFileName=shortFileName.Substring(shortFileName.Length-maxfilenamelen);
-							    shortFileName=textOutputFolder.Text+@"\"+shortFileName;
+							    shortFileName=outFolder+@"\"+shortFileName;
 							  }
 							  else
 							  {
@@ -300,8 +300,8 @@ namespace GeoImgLoader
 				try
 				{
 					WebRequest wReq=WebRequest.Create(webName);
-					// A non-OK status is neither written nor reported here, so the caller counts
-					// it as new. Exceptions such as 404 go to the catch block instead.
+					// A non-OK status is thrown below, so that the catch block reports it and the
+					// caller counts it as an error, like the exceptions that answers such as 404 raise.
 					HttpWebResponse wRes=(HttpWebResponse) wReq.GetResponse();
 					if (wRes.StatusCode==HttpStatusCode.OK)
 					{
@@ -316,6 +316,12 @@ namespace GeoImgLoader
 						fStream.Close();
 						bRead.Close();
 						wStream.Close();
+					}
+					else
+					{
+						WebException notOk=new WebException("The remote server answered (" + (int)wRes.StatusCode + ") " + wRes.StatusDescription + ".");
+						wRes.Close();
+						throw notOk;
 					}
 					wRes.Close();
 				}

@@ -50,7 +50,7 @@ namespace GeoImgLoader.Tests
 			Directory.Delete(this.folder, true);
 		}
 
-		// /img.png is an image, /empty.png answers 204, anything else 404. The gate holds every answer.
+		// /img... is an image, /empty.png answers 204, anything else 404. The gate holds every answer.
 		private void Serve()
 		{
 			while (true)
@@ -67,7 +67,7 @@ namespace GeoImgLoader.Tests
 				Interlocked.Increment(ref this.requests);
 				this.gate.WaitOne();
 				string path = context.Request.Url.AbsolutePath;
-				context.Response.StatusCode = path == "/img.png" ? 200 : path == "/empty.png" ? 204 : 404;
+				context.Response.StatusCode = path.StartsWith("/img") ? 200 : path == "/empty.png" ? 204 : 404;
 				if (context.Response.StatusCode == 200)
 				{
 					context.Response.OutputStream.Write(new byte[] { 137, 80, 78, 71 }, 0, 4);
@@ -111,21 +111,22 @@ namespace GeoImgLoader.Tests
 			return gpxFile;
 		}
 
-		// Selects both paths, clicks GO and, where the run finishes, closes its "Ready!" box.
-		private void Go(string gpxFile, bool finishes)
+		// Selects both paths and clicks GO.
+		private void Go(string gpxFile)
 		{
 			this.Get<Label>("textGpxFile").Text = gpxFile;
 			this.Get<Label>("textOutputFolder").Text = this.outFolder;
-			Button buttonGo = this.Get<Button>("buttonGo");
-			buttonGo.Enabled = true;
-			buttonGo.PerformClick();
-			if (finishes)
-			{
-				Form ready = null;
-				PumpUntil(() => (ready = OtherForm(this.form)) != null);
-				ready.Invoke((MethodInvoker)ready.Close);
-			}
-			PumpUntil(() => buttonGo.Enabled);
+			this.Get<Button>("buttonGo").Enabled = true;
+			this.Get<Button>("buttonGo").PerformClick();
+		}
+
+		// Closes the "Ready!" box that ends a run, and waits until GO is enabled again.
+		private void Finish()
+		{
+			Form ready = null;
+			PumpUntil(() => (ready = OtherForm(this.form)) != null);
+			ready.Invoke((MethodInvoker)ready.Close);
+			PumpUntil(() => this.Get<Button>("buttonGo").Enabled);
 		}
 
 		[Fact]
@@ -157,26 +158,27 @@ namespace GeoImgLoader.Tests
 			this.Open();
 			Label textGpxFile = this.Get<Label>("textGpxFile");
 			this.Get<Label>("textOutputFolder").Text = this.outFolder;
-			System.Windows.Forms.Timer cancelDialog = new System.Windows.Forms.Timer();
-			cancelDialog.Interval = 500;
-			cancelDialog.Tick += delegate
+			using (System.Windows.Forms.Timer cancelDialog = new System.Windows.Forms.Timer())
 			{
-				Form dialog = OtherForm(this.form);
-				if (dialog != null)
+				cancelDialog.Interval = 500;
+				cancelDialog.Tick += delegate
 				{
-					dialog.Close();
-				}
-			};
-			cancelDialog.Start();
+					Form dialog = OtherForm(this.form);
+					if (dialog != null)
+					{
+						dialog.Close();
+					}
+				};
+				cancelDialog.Start();
 
-			textGpxFile.Text = this.WriteGpx();
-			this.Get<Button>("buttonSelectGpxFile").PerformClick();
-			Assert.True(this.Get<Button>("buttonGo").Enabled);
+				textGpxFile.Text = this.WriteGpx();
+				this.Get<Button>("buttonSelectGpxFile").PerformClick();
+				Assert.True(this.Get<Button>("buttonGo").Enabled);
 
-			textGpxFile.Text = Path.Combine(this.folder, "missing.gpx");
-			this.Get<Button>("buttonSelectOutputFolder").PerformClick();
-			Assert.False(this.Get<Button>("buttonGo").Enabled);
-			cancelDialog.Stop();
+				textGpxFile.Text = Path.Combine(this.folder, "missing.gpx");
+				this.Get<Button>("buttonSelectOutputFolder").PerformClick();
+				Assert.False(this.Get<Button>("buttonGo").Enabled);
+			}
 		}
 
 		[Fact]
@@ -185,7 +187,8 @@ namespace GeoImgLoader.Tests
 			string existing = this.baseUrl + "old.png";
 			File.WriteAllText(Path.Combine(this.outFolder, existing.Replace("http://", "").Replace(":", "_").Replace("/", "_")), "old");
 			this.Open();
-			this.Go(this.WriteGpx(this.baseUrl + "img.png", this.baseUrl + "gone.png", "File:///local.png", existing), true);
+			this.Go(this.WriteGpx(this.baseUrl + "img.png", this.baseUrl + "gone.png", "File:///local.png", existing));
+			this.Finish();
 
 			Assert.Equal("1", this.Get<TextBox>("textNew").Text);
 			Assert.Equal("1", this.Get<TextBox>("textExisting").Text);
@@ -206,10 +209,7 @@ namespace GeoImgLoader.Tests
 			this.Open();
 			this.gate.Reset();
 			Button buttonGo = this.Get<Button>("buttonGo");
-			this.Get<Label>("textGpxFile").Text = this.WriteGpx(this.baseUrl + "img.png", this.baseUrl + "img.png?2");
-			this.Get<Label>("textOutputFolder").Text = this.outFolder;
-			buttonGo.Enabled = true;
-			buttonGo.PerformClick();
+			this.Go(this.WriteGpx(this.baseUrl + "img1.png", this.baseUrl + "img2.png"));
 			PumpUntil(() => this.requests == 1);
 			this.Get<Button>("buttonCancel").PerformClick();
 			this.gate.Set();
@@ -252,13 +252,44 @@ namespace GeoImgLoader.Tests
 		{
 			string longName = new string('a', 300) + ".png";
 			this.Open();
-			this.Go(this.WriteGpx(this.baseUrl + "a?b&c|d;e<f>g\\h%i.png", this.baseUrl + longName), true);
+			this.Go(this.WriteGpx(this.baseUrl + "a?b&c|d;e<f>g\\h%i.png", this.baseUrl + longName));
+			this.Finish();
 
 			string patched = File.ReadAllText(Path.Combine(this.folder, "caches_patched.gpx"));
 			string local = this.baseUrl.Replace("http://localhost:", "localhost_").Replace("/", "_");
 			Assert.Contains("\"File:///" + this.outFolder + @"\" + local + "a_b_c_d_e_f_g_h_i.png\"", patched);
 			string cut = (local + longName).Substring((local + longName).Length - (256 - this.outFolder.Length));
 			Assert.Contains("\"File:///" + this.outFolder + @"\" + cut + "\"", patched);
+		}
+
+		[Fact]
+		public void Go_CountsNonOkAnswerAsError()
+		{
+			this.Open();
+			this.Go(this.WriteGpx(this.baseUrl + "empty.png"));
+			this.Finish();
+
+			Assert.Equal("0", this.Get<TextBox>("textNew").Text);
+			Assert.Equal("1", this.Get<TextBox>("textErrors").Text);
+			Assert.Contains(this.baseUrl + "empty.png", this.Get<TextBox>("textErrorList").Text);
+			Assert.Empty(Directory.GetFiles(this.outFolder));
+		}
+
+		[Fact]
+		public void Go_KeepsTheOutputFolderItBeganWith()
+		{
+			string otherFolder = Path.Combine(this.folder, "other");
+			Directory.CreateDirectory(otherFolder);
+			this.Open();
+			this.gate.Reset();
+			this.Go(this.WriteGpx(this.baseUrl + "img1.png", this.baseUrl + "img2.png"));
+			PumpUntil(() => this.requests == 1);
+			this.Get<Label>("textOutputFolder").Text = otherFolder;
+			this.gate.Set();
+			this.Finish();
+
+			Assert.Equal(2, Directory.GetFiles(this.outFolder).Length);
+			Assert.Empty(Directory.GetFiles(otherFolder));
 		}
 	}
 }
