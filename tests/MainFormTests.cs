@@ -19,6 +19,8 @@ namespace GeoImgLoader.Tests
 		private readonly string folder;
 		private readonly string outFolder;
 		private readonly string baseUrl;
+		// The file name that the links to the test server start with.
+		private readonly string localPrefix;
 		private readonly HttpListener server;
 		private readonly ManualResetEvent gate = new ManualResetEvent(true);
 		private int requests;
@@ -31,7 +33,9 @@ namespace GeoImgLoader.Tests
 			Directory.CreateDirectory(this.outFolder);
 			TcpListener free = new TcpListener(IPAddress.Loopback, 0);
 			free.Start();
-			this.baseUrl = "http://localhost:" + ((IPEndPoint)free.LocalEndpoint).Port + "/";
+			int port = ((IPEndPoint)free.LocalEndpoint).Port;
+			this.baseUrl = "http://localhost:" + port + "/";
+			this.localPrefix = "localhost_" + port + "_";
 			free.Stop();
 			this.server = new HttpListener();
 			this.server.Prefixes.Add(this.baseUrl);
@@ -184,17 +188,16 @@ namespace GeoImgLoader.Tests
 		[Fact]
 		public void Go_DownloadsCountsAndWritesPatchedFile()
 		{
-			string existing = this.baseUrl + "old.png";
-			File.WriteAllText(Path.Combine(this.outFolder, existing.Replace("http://", "").Replace(":", "_").Replace("/", "_")), "old");
+			File.WriteAllText(Path.Combine(this.outFolder, this.localPrefix + "old.png"), "old");
 			this.Open();
-			this.Go(this.WriteGpx(this.baseUrl + "img.png", this.baseUrl + "gone.png", "File:///local.png", existing));
+			this.Go(this.WriteGpx(this.baseUrl + "img.png", this.baseUrl + "gone.png", "File:///local.png", this.baseUrl + "old.png"));
 			this.Finish();
 
 			Assert.Equal("1", this.Get<TextBox>("textNew").Text);
 			Assert.Equal("1", this.Get<TextBox>("textExisting").Text);
 			Assert.Equal("1", this.Get<TextBox>("textErrors").Text);
 			Assert.Contains(this.baseUrl + "gone.png", this.Get<TextBox>("textErrorList").Text);
-			string local = this.outFolder + @"\" + this.baseUrl.Replace("http://", "").Replace(":", "_").Replace("/", "_");
+			string local = this.outFolder + @"\" + this.localPrefix;
 			Assert.Equal(4, File.ReadAllBytes(local + "img.png").Length);
 			string patched = File.ReadAllText(Path.Combine(this.folder, "caches_patched.gpx"));
 			Assert.Contains("\"File:///" + local + "img.png\"", patched);
@@ -256,9 +259,8 @@ namespace GeoImgLoader.Tests
 			this.Finish();
 
 			string patched = File.ReadAllText(Path.Combine(this.folder, "caches_patched.gpx"));
-			string local = this.baseUrl.Replace("http://localhost:", "localhost_").Replace("/", "_");
-			Assert.Contains("\"File:///" + this.outFolder + @"\" + local + "a_b_c_d_e_f_g_h_i.png\"", patched);
-			string cut = (local + longName).Substring((local + longName).Length - (256 - this.outFolder.Length));
+			Assert.Contains("\"File:///" + this.outFolder + @"\" + this.localPrefix + "a_b_c_d_e_f_g_h_i.png\"", patched);
+			string cut = (this.localPrefix + longName).Substring((this.localPrefix + longName).Length - (256 - this.outFolder.Length));
 			Assert.Contains("\"File:///" + this.outFolder + @"\" + cut + "\"", patched);
 		}
 
