@@ -12,6 +12,7 @@ namespace GeoImgLoader
 	public class MainForm : System.Windows.Forms.Form
 	{
 		private bool bCanceled;
+		private bool bRunning;
 		private int nExisting;
 		private int nNew;
 		private int nErrors;
@@ -59,9 +60,9 @@ namespace GeoImgLoader
 		{
 			textGpxFile.Text = openFileDialog1.FileName;
 		}
-			// Go is enabled only when both paths exist, whether the dialog was confirmed or
-			// cancelled.
-			this.buttonGo.Enabled = File.Exists(textGpxFile.Text) && Directory.Exists(textOutputFolder.Text);	
+			// Go is enabled only when both paths exist and no run is in progress, whether the
+			// dialog was confirmed or cancelled.
+			this.buttonGo.Enabled = this.bRunning == false && File.Exists(textGpxFile.Text) && Directory.Exists(textOutputFolder.Text);	
 		}
 
 		private void buttonSelectOutputFolder_Click(object sender, System.EventArgs e)
@@ -70,7 +71,7 @@ namespace GeoImgLoader
 		{
 			textOutputFolder.Text = folderBrowserDialog1.SelectedPath;
 		}
-			this.buttonGo.Enabled = File.Exists(textGpxFile.Text) && Directory.Exists(textOutputFolder.Text);
+			this.buttonGo.Enabled = this.bRunning == false && File.Exists(textGpxFile.Text) && Directory.Exists(textOutputFolder.Text);
 		}
 
 		private void buttonCancel_Click(object sender, System.EventArgs e)
@@ -94,6 +95,7 @@ namespace GeoImgLoader
 			if (File.Exists(textGpxFile.Text) && Directory.Exists(textOutputFolder.Text))
 			{
 				this.buttonGo.Enabled = false;
+				this.bRunning = true;
 				
 				this.nExisting = 0;
 				this.textExisting.Text = this.nExisting.ToString();
@@ -109,8 +111,8 @@ namespace GeoImgLoader
 				this.progressBar.Value=0;
 				DoItDelegate doIt = new DoItDelegate(this.DoIt);
 				// DoIt runs on a thread-pool thread, so the form stays responsive. Every control
-				// update from DoIt goes through the Invoke helpers below.
-				doIt.BeginInvoke(textGpxFile.Text, textOutputFolder.Text, null, null);
+				// update from DoIt goes through the Invoke helpers below. DoItDone ends the call.
+				doIt.BeginInvoke(textGpxFile.Text, textOutputFolder.Text, new AsyncCallback(this.DoItDone), doIt);
 				this.buttonCancel.Enabled=true;
 
 			}
@@ -246,6 +248,25 @@ namespace GeoImgLoader
 			this.DisableCancel();
 		}
 
+		private void DoItDone(IAsyncResult result)
+		{
+			try
+			{
+				((DoItDelegate)result.AsyncState).EndInvoke(result);
+			}
+			catch (Exception e)
+			{
+				// A run that stops on an error, such as a patched file that cannot be written,
+				// says why in the error list and enables Go again. After Exit the form has no
+				// window left to show it.
+				if (this.IsHandleCreated)
+				{
+					this.UpdateErrorList("Error, the run has stopped."+System.Environment.NewLine+"<" + e.Message + ">" + System.Environment.NewLine);
+					this.DisableCancel();
+				}
+			}
+		}
+
 		private void ShowProgress(string currentFile, int promille)
 		{
 			if (this.textProgress.InvokeRequired == false && this.progressBar.InvokeRequired == false)
@@ -268,6 +289,7 @@ namespace GeoImgLoader
 			if (this.textProgress.InvokeRequired == false && this.buttonCancel.InvokeRequired == false && this.buttonGo.InvokeRequired==false && this.progressBar.InvokeRequired==false)
 			{
 				this.buttonGo.Enabled=true;
+				this.bRunning=false;
 				this.buttonCancel.Enabled=false;
 				this.textProgress.Text="DONE";
 				this.progressBar.Value=1000;
@@ -297,19 +319,21 @@ namespace GeoImgLoader
 		private bool GetImage(string webName, string destName)
 		{
 			bool retval = true;
+			HttpWebResponse wRes=null;
+			FileStream fStream=null;
 				try
 				{
 					WebRequest wReq=WebRequest.Create(webName);
 					// A non-OK status is thrown below, so that the catch block reports it and the
 					// caller counts it as an error, like the exceptions that answers such as 404 raise.
-					HttpWebResponse wRes=(HttpWebResponse) wReq.GetResponse();
+					wRes=(HttpWebResponse) wReq.GetResponse();
 					if (wRes.StatusCode==HttpStatusCode.OK)
 					{
 						Stream wStream=wRes.GetResponseStream();
 						BinaryReader bRead=new BinaryReader(wStream);
 						// At most 10000000 bytes are read, so a longer response is stored cut off.
 						byte[] byFile=bRead.ReadBytes(10000000);
-						FileStream fStream=new FileStream(destName,FileMode.Create);
+						fStream=new FileStream(destName,FileMode.Create);
 						BinaryWriter bWrite=new BinaryWriter(fStream);
 						bWrite.Write(byFile);
 						bWrite.Close();
@@ -332,6 +356,19 @@ namespace GeoImgLoader
 					this.UpdateErrorList("Error while getting image \"" + webName + "\"."+System.Environment.NewLine+"<" + e.Message + ">" + System.Environment.NewLine + "=================================================" + System.Environment.NewLine);
 					retval=false;
 				}				
+				finally
+				{
+					// Also after an error, the file and the response are closed, so that the
+					// connection is free for the next image.
+					if (fStream!=null)
+					{
+						fStream.Close();
+					}
+					if (wRes!=null)
+					{
+						wRes.Close();
+					}
+				}
 			return retval;
 		}
 

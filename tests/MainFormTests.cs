@@ -204,6 +204,14 @@ namespace GeoImgLoader.Tests
 			Assert.Contains("\"File:///" + local + "old.png\"", patched);
 			Assert.Contains("\"File:///local.png\"", patched);
 			Assert.DoesNotContain("http:", patched);
+
+			// A run that cannot write the patched file says why, and GO is enabled again.
+			string patchedFile = Path.Combine(this.folder, "caches_patched.gpx");
+			File.Delete(patchedFile);
+			Directory.CreateDirectory(patchedFile);
+			this.Get<Button>("buttonGo").PerformClick();
+			PumpUntil(() => this.Get<Button>("buttonGo").Enabled);
+			Assert.Contains(patchedFile, this.Get<TextBox>("textErrorList").Text);
 		}
 
 		[Fact]
