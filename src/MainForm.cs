@@ -343,9 +343,7 @@ namespace GeoImgLoader
 					}
 					else
 					{
-						WebException notOk=new WebException("The remote server answered (" + (int)wRes.StatusCode + ") " + wRes.StatusDescription + ".");
-						wRes.Close();
-						throw notOk;
+						throw new WebException("The remote server answered (" + (int)wRes.StatusCode + ") " + wRes.StatusDescription + ".");
 					}
 					wRes.Close();
 				}
