@@ -199,14 +199,14 @@ namespace GeoImgLoader.Tests
 			Assert.Contains(this.baseUrl + "gone.png", this.Get<TextBox>("textErrorList").Text);
 			string local = this.outFolder + @"\" + this.localPrefix;
 			Assert.Equal(4, File.ReadAllBytes(local + "img.png").Length);
-			string patched = File.ReadAllText(Path.Combine(this.folder, "caches_patched.gpx"));
+			string patchedFile = Path.Combine(this.folder, "caches_patched.gpx");
+			string patched = File.ReadAllText(patchedFile);
 			Assert.Contains("\"File:///" + local + "img.png\"", patched);
 			Assert.Contains("\"File:///" + local + "old.png\"", patched);
 			Assert.Contains("\"File:///local.png\"", patched);
 			Assert.DoesNotContain("http:", patched);
 
 			// A run that cannot write the patched file says why, and GO is enabled again.
-			string patchedFile = Path.Combine(this.folder, "caches_patched.gpx");
 			File.Delete(patchedFile);
 			Directory.CreateDirectory(patchedFile);
 			this.Get<Button>("buttonGo").PerformClick();
